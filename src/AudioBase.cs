@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AudioBase : MonoBehaviour
+{
+    private void Start()
+    {
+        AudioManager.Instance.PlaySound("AmbientNature", true);
+    }
+}

@@ -1,0 +1,15 @@
+using BattleRoyale.Management;
+using UnityEngine;
+
+public class CargoPlane : GameManager {
+    public float speed = 10.0F;
+
+    private AudioClip r_PlaneSFX {
+        get { return GetComponent<AudioClip>(); }
+    }
+
+    // Update is called once per frame
+    void Update() {
+        this.gameObject.transform.position += new Vector3(this.speed * Time.deltaTime, 0.0F, 0.0F);
+    }
+}

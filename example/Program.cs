@@ -32,6 +32,13 @@ public static class Program {
         ui.ScreenOverlay = new GameObject("Screen Overlay").AddComponent<Image>();
         ui.ScreenOverlay.color = new Color(0, 0, 0, 1);
         ui.HealthBar = new GameObject("Health Bar").AddComponent<Image>();
+        ui.InventorySlots = new InventorySlot[4];
+        for (int i = 0; i < ui.InventorySlots.Length; i++) {
+            GameObject slot = new GameObject("Inventory Slot " + i);
+            ui.InventorySlots[i] = slot.AddComponent<InventorySlot>();
+            ui.InventorySlots[i].icon = slot.AddComponent<Image>();
+            ui.InventorySlots[i].RemoveButton = slot.AddComponent<Button>();
+        }
 
         GameObject player = new GameObject(playerName);
         PlayerBase playerBase = player.AddComponent<PlayerBase>();

@@ -22,6 +22,7 @@ public class UIBase : NetworkBehaviour {
         StartCoroutine(ScreenFadeIn());
 
         UpdateUI += UpdateHealthBar;
+        UpdateUI += UpdateInventorySlots;
     }
 
     void Update() {
@@ -111,6 +112,18 @@ public class UIBase : NetworkBehaviour {
         } else {
             float v = _playerPawn.currentHealth / _playerPawn.MaxHealth;
             UIManagr.GetHealthBar().fillAmount = v;
+        }
+    }
+
+    public void UpdateInventorySlots() {
+        List<Item> _items = GetComponent<InventoryBase>().Items;
+        InventorySlot[] _slots = UIManagr.GetInventorySlots();
+        for (int _i = 0; _i < _slots.Length; _i++) {
+            if (_i < _items.Count) {
+                _slots[_i].AddItem(_items[_i]);
+            } else {
+                _slots[_i].ClearSlot();
+            }
         }
     }
 }

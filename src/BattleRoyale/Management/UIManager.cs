@@ -11,6 +11,7 @@ namespace BattleRoyale.Management {
         public InputField ChatBox;
         public Image ScreenOverlay;
         public Image HealthBar;
+        public InventorySlot[] InventorySlots;
 
         public GameObject GetPauseMenu() { return PauseMenu; }
         public GameObject GetInventoryMenu() { return InventoryMenu; }
@@ -20,6 +21,7 @@ namespace BattleRoyale.Management {
         public InputField GetChatBox() { return ChatBox; }
         public Image GetScreenOverlay() { return ScreenOverlay; }
         public Image GetHealthBar() { return HealthBar; }
+        public InventorySlot[] GetInventorySlots() { return InventorySlots; }
 
         public void SetChatBox(bool _state) {
             ChatBox.interactable = _state;

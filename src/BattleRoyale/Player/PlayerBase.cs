@@ -44,6 +44,8 @@ namespace BattleRoyale.Player {
 
         // Use this for initialization
         void Start() {
+            Setup();
+
             if (!isLocalPlayer) return;
 
             SetCursor(false);

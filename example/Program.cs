@@ -1,4 +1,4 @@
-// The host's part: builds the game's scene in code, then plays it from standard input, a second a line.
+// The host's part: builds the scene in code and plays it from standard input.
 using System;
 using System.Linq;
 using BattleRoyale.Management;
@@ -33,11 +33,10 @@ public static class Program {
         ui.ScreenOverlay.color = new Color(0, 0, 0, 1);
         ui.HealthBar = new GameObject("Health Bar").AddComponent<Image>();
         ui.InventorySlots = new InventorySlot[4];
-        for (int i = 0; i < ui.InventorySlots.Length; i++) {
-            GameObject slot = new GameObject("Inventory Slot " + i);
-            ui.InventorySlots[i] = slot.AddComponent<InventorySlot>();
-            ui.InventorySlots[i].icon = slot.AddComponent<Image>();
-            ui.InventorySlots[i].RemoveButton = slot.AddComponent<Button>();
+        for (int i = 0; i < 4; i++) {
+            InventorySlot slot = ui.InventorySlots[i] = new GameObject("Inventory Slot").AddComponent<InventorySlot>();
+            slot.icon = slot.gameObject.AddComponent<Image>();
+            slot.RemoveButton = slot.gameObject.AddComponent<Button>();
         }
 
         GameObject player = new GameObject(playerName);
@@ -68,7 +67,7 @@ public static class Program {
             if (line.StartsWith("'")) {
                 Input.inputString = line.Substring(1);
             } else {
-                foreach (string word in line.Split(' ', StringSplitOptions.RemoveEmptyEntries)) {
+                foreach (string word in line.Split(' ')) {
                     string[] axis = word.Split('=');
                     if (axis.Length == 2) Input.SetAxis(axis[0], float.Parse(axis[1]));
                     else Input.Press(word);

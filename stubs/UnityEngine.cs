@@ -23,8 +23,7 @@ public static class Engine {
         }
         foreach (MonoBehaviour behaviour in Behaviours().Where(b => b.enabled)) Send(behaviour, "Update");
         foreach (Coroutine coroutine in running) {
-            if (coroutine.owner == null || !coroutine.owner.gameObject.activeSelf) coroutines.Remove(coroutine);
-            else if ((coroutine.wait -= deltaTime) <= 0) Step(coroutine);
+            if ((coroutine.wait -= deltaTime) <= 0) Step(coroutine);
         }
         foreach (MonoBehaviour behaviour in Behaviours().Where(b => b.enabled)) Send(behaviour, "OnGUI");
         Input.down.Clear();
@@ -129,7 +128,7 @@ public class MonoBehaviour : Behaviour {
     internal bool awoken, started;
 
     public Coroutine StartCoroutine(IEnumerator routine) {
-        Coroutine coroutine = new Coroutine { routine = routine, owner = this };
+        Coroutine coroutine = new Coroutine { routine = routine };
         Engine.coroutines.Add(coroutine);
         Engine.Step(coroutine);
         return coroutine;
@@ -138,7 +137,6 @@ public class MonoBehaviour : Behaviour {
 
 public class Coroutine {
     internal IEnumerator routine;
-    internal MonoBehaviour owner;
     internal float wait;
 }
 
@@ -204,10 +202,7 @@ public static class Input {
     public static bool GetButtonDown(string name) { return down.Contains(name); }
     public static bool GetKeyDown(KeyCode key) { return down.Contains(key.ToString()); }
 
-    public static float GetAxis(string name) {
-        axes.TryGetValue(name, out float value);
-        return value;
-    }
+    public static float GetAxis(string name) { return axes.GetValueOrDefault(name); }
 }
 
 public static class Debug {
@@ -270,10 +265,7 @@ public class Animator : Behaviour {
         parameters[id] = current + (value - current) * Math.Min(1, deltaTime / dampTime);
     }
 
-    public float GetFloat(int id) {
-        parameters.TryGetValue(id, out float value);
-        return value;
-    }
+    public float GetFloat(int id) { return parameters.GetValueOrDefault(id); }
 }
 
 public class Sprite : Object { }

@@ -2,9 +2,10 @@ using BattleRoyale.Management;
 using BattleRoyale.Player;
 using UnityEngine;
 using UnityEngine.Networking;
+using UnityEngine.UI;
 using Xunit;
 
-// The engine's state is static: the tests of this one class run one after another.
+// One class: the tests share the engine's static state, so they run one at a time.
 public class GameTests {
     static void Play(float seconds) {
         for (int frame = 0; frame < seconds * 60; frame++) Engine.Frame(1f / 60);
@@ -32,7 +33,7 @@ public class GameTests {
     [Fact]
     public void SetupSetsFieldOfViewFromConfig() {
         Program.Scene("Ann");
-        Engine.Frame(1f / 60);
+        Play(1);
         Assert.Equal(75, Camera.main.fieldOfView);
     }
 
@@ -42,7 +43,7 @@ public class GameTests {
         PlayerBase playerBase = player.GetComponent<PlayerBase>();
         Behaviour animation = player.GetComponent<PlayerAnimation>();
         Collider collider = player.GetComponent<Collider>();
-        UnityEngine.UI.Image healthBar = Singleton<UIManager>.Instance.GetHealthBar();
+        Image healthBar = Singleton<UIManager>.Instance.GetHealthBar();
         Input.Press("K");
         Play(1);
         playerBase.CmdTakeDamage(50);
@@ -81,5 +82,100 @@ public class GameTests {
         for (int i = 0; i < 20; i++) inventory.Add(new Item());
         Assert.False(inventory.Add(new Item()));
         Assert.Equal(20, inventory.Items.Count);
+    }
+
+    [Fact]
+    public void AmbientNatureFadesIn() {
+        Program.Scene("Ann");
+        Engine.Frame(1f / 60);
+        AudioSource source = Singleton<AudioManager>.Instance.Sounds[0].source;
+        Assert.True(source.isPlaying && source.volume < 0.01f);
+        Play(5);
+        Assert.Equal(0.5f, source.volume, 0.01f);
+    }
+
+    [Fact]
+    public void RandomPitchStaysInRangeAndAnUnknownSoundPlaysNothing() {
+        Program.Scene("Ann");
+        Sound sound = Singleton<AudioManager>.Instance.Sounds[0];
+        sound.randomPitch = true;
+        sound.minPitch = 2;
+        sound.maxPitch = 3;
+        Play(1);
+        Assert.InRange(sound.source.pitch, 2, 3);
+        Program.Scene("Ann");
+        sound = Singleton<AudioManager>.Instance.Sounds[0];
+        sound.name = "Rain";
+        Play(1);
+        Assert.False(sound.source.isPlaying);
+    }
+
+    [Fact]
+    public void CargoPlaneFliesAlongX() {
+        Program.Scene("Ann");
+        CargoPlane plane = Object.FindObjectOfType<CargoPlane>();
+        Play(2);
+        Assert.Equal(2 * plane.speed, plane.transform.position.x, 0.01f);
+    }
+
+    [Fact]
+    public void FpsDisplayShowsTheFrameTime() {
+        Program.Scene("Ann");
+        Play(2);
+        Assert.Equal("16.7 ms (60 fps)", GUI.lastLabel);
+    }
+
+    [Fact]
+    public void CursorIsLockedInPlayAndFreeInAMenu() {
+        Cursor.lockState = CursorLockMode.None;
+        Program.Scene("Ann");
+        Play(1);
+        Assert.True(Cursor.lockState == CursorLockMode.Locked && !Cursor.visible);
+        Input.Press("Cancel");
+        Play(1);
+        Assert.True(Cursor.lockState == CursorLockMode.None && Cursor.visible);
+    }
+
+    [Fact]
+    public void ReturnSendsTheTypedChatMessage() {
+        Program.Scene("Ann");
+        InputField chatBox = Singleton<UIManager>.Instance.GetChatBox();
+        Input.Press("Return");
+        Play(1);
+        Assert.True(chatBox.isFocused);
+        Input.inputString = "hi";
+        Play(1);
+        Input.Press("Return");
+        Play(1);
+        Message message = Assert.Single(Singleton<GameManager>.Instance.Messages);
+        Assert.Equal("[Ann]: hi", message.text);
+        Assert.Equal(Message.MessageType.PlayerMessage, message.messageType);
+        Assert.False(chatBox.isFocused || chatBox.text != "");
+        Input.Press("Return");
+        Play(1);
+        Assert.True(chatBox.isFocused);
+    }
+
+    [Fact]
+    public void ScreenOverlayFadesFromBlackAndIsRemoved() {
+        Program.Scene("Ann");
+        UIManager ui = Singleton<UIManager>.Instance;
+        Engine.Frame(1f / 60);
+        Assert.Equal(1, ui.GetScreenOverlay().color.a);
+        Play(0.5f);
+        Assert.InRange(ui.GetScreenOverlay().color.a, 0.1f, 0.9f);
+        Play(2);
+        Assert.True(ui.GetScreenOverlay() == null);
+    }
+
+    [Fact]
+    public void AxesMoveTheWalkAnimationTowardTheirDirection() {
+        Program.Scene("Ann");
+        Animator animator = Object.FindObjectOfType<Animator>();
+        Input.SetAxis("Vertical", 1);
+        Input.SetAxis("Horizontal", -1);
+        Play(1);
+        Assert.Equal(0.707f, animator.GetFloat(Animator.StringToHash("Forward")), 0.01f);
+        Assert.Equal(-0.707f, animator.GetFloat(Animator.StringToHash("Strafe")), 0.01f);
     }
 }

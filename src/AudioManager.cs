@@ -35,6 +35,7 @@ public class AudioManager : Singleton<AudioManager>
             _sound.source.pitch = _sound.pitch;
         }
 
+        _sound.source.loop = _loop;
         _sound.source.Play();
 
 

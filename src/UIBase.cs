@@ -68,7 +68,7 @@ public class UIBase : NetworkBehaviour {
 
     IEnumerator ScreenFadeIn() {
         for (float t = 0.0f; t < IntroFadeRate; t += Time.deltaTime) {
-            UIManagr.GetScreenOverlay().color = new Color(0, 0, 0, Mathf.Lerp(1, 0, t));
+            UIManagr.GetScreenOverlay().color = new Color(0, 0, 0, Mathf.Lerp(1, 0, t / IntroFadeRate));
             yield return new WaitForEndOfFrame();
         }
 

@@ -69,7 +69,7 @@ namespace BattleRoyale.Player {
         void SetConfig(string _varName, string _value) {
             switch (_varName) {
                 case "FieldOfView":
-                    Camera.main.fieldOfView = (float)int.Parse(_value);
+                    Camera.main.fieldOfView = float.Parse(_value, System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case "Sensitivity":
                     break;

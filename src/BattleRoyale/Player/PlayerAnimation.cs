@@ -6,8 +6,8 @@ namespace BattleRoyale.Player {
         private Animator R_Animator;
 
         private readonly float m_Damping = 0.15F;
-        private readonly int m_HashHorizontalPara = Animator.StringToHash("Forward");
-        private readonly int m_HashVerticalPara = Animator.StringToHash("Strafe");
+        private readonly int m_HashForwardPara = Animator.StringToHash("Forward");
+        private readonly int m_HashStrafePara = Animator.StringToHash("Strafe");
 
         void Awake() {
             R_Animator = GetComponent<Animator>();
@@ -20,10 +20,10 @@ namespace BattleRoyale.Player {
             float _Forward = Input.GetAxis("Vertical");
             float _Strafe = Input.GetAxis("Horizontal");
 
-            Vector2 dm = new Vector2(_Forward, _Strafe).normalized;
+            Vector2 _direction = new Vector2(_Forward, _Strafe).normalized;
 
-            R_Animator.SetFloat(m_HashHorizontalPara, dm.x, m_Damping, Time.deltaTime);
-            R_Animator.SetFloat(m_HashVerticalPara, dm.y, m_Damping, Time.deltaTime);
+            R_Animator.SetFloat(m_HashForwardPara, _direction.x, m_Damping, Time.deltaTime);
+            R_Animator.SetFloat(m_HashStrafePara, _direction.y, m_Damping, Time.deltaTime);
         }
     }
 }

@@ -77,24 +77,19 @@ namespace BattleRoyale.Player {
         }
 
         public void SetCursor(bool _state) {
-            bool _val = true;
-
             if (!_state) {
                 Cursor.visible = false;
                 Cursor.lockState = CursorLockMode.Locked;
             } else {
-                if (_state == _val) {
-                    Cursor.visible = true;
-                    Cursor.lockState = CursorLockMode.None;
-                }
+                Cursor.visible = true;
+                Cursor.lockState = CursorLockMode.None;
             }
         }
 
         void ResetPlayer() {
             IsDead = false;
 
-            int i;
-            for (i = 0; i < ActiveComponents.Length; i++) {
+            for (int i = 0; i < ActiveComponents.Length; i++) {
                 ActiveComponents[i].enabled = WasEnabled[i];
             }
 
@@ -131,8 +126,7 @@ namespace BattleRoyale.Player {
         void Die() {
             IsDead = true;
 
-            int i;
-            for (i = 0; i < ActiveComponents.Length; i++) {
+            for (int i = 0; i < ActiveComponents.Length; i++) {
                 ActiveComponents[i].enabled = false;
             }
 

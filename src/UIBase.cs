@@ -8,16 +8,16 @@ public class UIBase : NetworkBehaviour {
 
     static readonly float IntroFadeRate = 2f;
 
-    BattleRoyale.Management.UIManager UIManagr;
+    BattleRoyale.Management.UIManager UIManager;
 
     public delegate void UpdateUIDelegate();
     public UpdateUIDelegate UpdateUI;
 
-     void Start() {
+    void Start() {
         if (!isLocalPlayer) return;
 
-        UIManagr = Singleton<BattleRoyale.Management.UIManager>.Instance;
-        UIManagr.SetChatBox(false);
+        UIManager = Singleton<BattleRoyale.Management.UIManager>.Instance;
+        UIManager.SetChatBox(false);
 
         StartCoroutine(ScreenFadeIn());
 
@@ -31,31 +31,31 @@ public class UIBase : NetworkBehaviour {
         ChatEntryCheck();
 
         if (Input.GetButtonDown("Cancel")) {
-            if (UIManagr.GetPauseMenu().activeSelf) {
+            if (UIManager.GetPauseMenu().activeSelf) {
                 CloseAllUI();
             } else {
-                ToggleMenu(UIManagr.GetPauseMenu());
+                ToggleMenu(UIManager.GetPauseMenu());
             }
         }
 
         if (Input.GetButtonDown("Inventory"))
-            ToggleMenu(UIManagr.GetInventoryMenu());
+            ToggleMenu(UIManager.GetInventoryMenu());
     }
 
     void ChatEntryCheck() {
         if (Input.GetKeyDown(KeyCode.Return)) {
             if (Singleton<BattleRoyale.Management.UIManager>.Instance.GetChatBox().text != "") {
                 BattleRoyale.Management.Message message = new BattleRoyale.Management.Message();
-                message.text = "[" + GetComponent<BattleRoyale.Player.PlayerBase>().DisplayName + "]: " + UIManagr.GetChatBox().text;
+                message.text = "[" + GetComponent<BattleRoyale.Player.PlayerBase>().DisplayName + "]: " + UIManager.GetChatBox().text;
                 message.messageType = BattleRoyale.Management.Message.MessageType.PlayerMessage;
                 CmdSendMessage(message);
 
-                UIManagr.GetChatBox().text = "";
-                UIManagr.SetChatBox(false);
+                UIManager.GetChatBox().text = "";
+                UIManager.SetChatBox(false);
             } else {
-                if (!UIManagr.GetChatBox().isFocused) {
-                    UIManagr.GetChatBox().interactable = true;
-                    UIManagr.GetChatBox().ActivateInputField();
+                if (!UIManager.GetChatBox().isFocused) {
+                    UIManager.GetChatBox().interactable = true;
+                    UIManager.GetChatBox().ActivateInputField();
                 }
             }
         }
@@ -68,27 +68,27 @@ public class UIBase : NetworkBehaviour {
 
     IEnumerator ScreenFadeIn() {
         for (float t = 0.0f; t < IntroFadeRate; t += Time.deltaTime) {
-            UIManagr.GetScreenOverlay().color = new Color(0, 0, 0, Mathf.Lerp(1, 0, t / IntroFadeRate));
+            UIManager.GetScreenOverlay().color = new Color(0, 0, 0, Mathf.Lerp(1, 0, t / IntroFadeRate));
             yield return new WaitForEndOfFrame();
         }
 
-        Destroy(UIManagr.GetScreenOverlay().gameObject);
+        Destroy(UIManager.GetScreenOverlay().gameObject);
     }
 
     public void CloseAllUI() {
-        ToggleMenu(UIManagr.GetPauseMenu(), false);
-        ToggleMenu(UIManagr.GetInventoryMenu(), false);
-        ToggleMenu(UIManagr.GetVideoSettingsMenu(), false);
-        ToggleMenu(UIManagr.GetAudioSettingsMenu(), false);
-        ToggleMenu(UIManagr.GetControlsMenu(), false);
+        ToggleMenu(UIManager.GetPauseMenu(), false);
+        ToggleMenu(UIManager.GetInventoryMenu(), false);
+        ToggleMenu(UIManager.GetVideoSettingsMenu(), false);
+        ToggleMenu(UIManager.GetAudioSettingsMenu(), false);
+        ToggleMenu(UIManager.GetControlsMenu(), false);
     }
 
     public void ToggleMenu(GameObject menu) {
         menu.SetActive(!menu.activeSelf);
         GetComponent<BattleRoyale.Player.PlayerBase>().SetCursor(menu.activeSelf);
 
-        if (menu != UIManagr.GetPauseMenu()) {
-            UIManagr.GetPauseMenu().SetActive(false);
+        if (menu != UIManager.GetPauseMenu()) {
+            UIManager.GetPauseMenu().SetActive(false);
         }
     }
 
@@ -96,8 +96,8 @@ public class UIBase : NetworkBehaviour {
         menu.SetActive(value);
         GetComponent<BattleRoyale.Player.PlayerBase>().SetCursor(value);
 
-        if (menu != UIManagr.GetPauseMenu()) {
-            UIManagr.GetPauseMenu().SetActive(false);
+        if (menu != UIManager.GetPauseMenu()) {
+            UIManager.GetPauseMenu().SetActive(false);
         }
     }
 
@@ -108,16 +108,15 @@ public class UIBase : NetworkBehaviour {
     public void UpdateHealthBar() {
         BattleRoyale.Player.PlayerBase _playerPawn = GetComponent<BattleRoyale.Player.PlayerBase>();
         if (_playerPawn.currentHealth == 0) {
-            UIManagr.GetHealthBar().fillAmount = 0f;
+            UIManager.GetHealthBar().fillAmount = 0f;
         } else {
-            float v = _playerPawn.currentHealth / _playerPawn.MaxHealth;
-            UIManagr.GetHealthBar().fillAmount = v;
+            UIManager.GetHealthBar().fillAmount = _playerPawn.currentHealth / _playerPawn.MaxHealth;
         }
     }
 
     public void UpdateInventorySlots() {
         List<Item> _items = GetComponent<InventoryBase>().Items;
-        InventorySlot[] _slots = UIManagr.GetInventorySlots();
+        InventorySlot[] _slots = UIManager.GetInventorySlots();
         for (int _i = 0; _i < _slots.Length; _i++) {
             if (_i < _items.Count) {
                 _slots[_i].AddItem(_items[_i]);

@@ -21,7 +21,7 @@ public class AudioManager : Singleton<AudioManager>
 
     public void PlaySound(string name, bool _loop)
     {
-        Sound _sound = this.Sounds.Find(sound => sound.name == name);
+        Sound _sound = Sounds.Find(sound => sound.name == name);
 
         if (_sound == null)
         {

@@ -10,6 +10,6 @@ public class CargoPlane : GameManager {
 
     // Update is called once per frame
     void Update() {
-        this.gameObject.transform.position += new Vector3(this.speed * Time.deltaTime, 0.0F, 0.0F);
+        transform.position += new Vector3(speed * Time.deltaTime, 0.0F, 0.0F);
     }
 }
